@@ -50,10 +50,9 @@ public class eyesHuevo : MonoBehaviour
 		}
 	}
 
-	public void Main()
+	public void Start()
 	{
-		// Main is not a Unity message, so this only starts if something calls Main; then Mueve
-		// runs every second after a one second delay.
+		// Mueve runs every second after a one second delay.
 		InvokeRepeating("Mueve", 1, 1);
 	}
 }
