@@ -82,6 +82,11 @@ public class Enemy : MonoBehaviour
 	public virtual IEnumerator End()
 	{
 		rigidbody.isKinematic = true;
+		// The player and the enemy both send End on a hit; only the first ends the round.
+		if (end)
+		{
+			yield break;
+		}
 		end = true;
 		PlayerPrefs.Save();
 		Instantiate(Explosion, Player.transform.position, Quaternion.identity);

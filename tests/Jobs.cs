@@ -212,7 +212,7 @@ public class Jobs
 		Vector3 at = Find("Player").transform.position;
 		EndRound();
 		Assert.Null(Find("Player"));
-		Assert.Equal(at, Find("Explosion(Clone)").transform.position);
+		Assert.Equal(at, Assert.Single(Engine.Objects, o => o.name == "Explosion(Clone)").transform.position);
 		Assert.Contains("recordms", File.ReadAllText(PlayerPrefs.Path));
 		Vector3 enemy = Find("Enemigo1").transform.position;
 		Assert.DoesNotContain("scene menu", Play("wait 1.9"));
