@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Places the eye from the mouse ray each frame, so it looks toward the cursor.
