@@ -21,63 +21,33 @@ public class ShiftTexture : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		Renderer renderer = null;
-		renderer = (Renderer) GetComponent(typeof(Renderer));
 		mat = renderer.material;
 	}
 	
 	public virtual void Update()
 	{
-		float move;
-		move = default(float);
 		if (mat != null)
 		{
 			// Damping 1 scrolls one full texture repeat per second. Subtracting moves the image
 			// right or up.
-			move = damping * Time.deltaTime;
+			float move = damping * Time.deltaTime;
+			Vector2 offset = mat.mainTextureOffset;
 			
 			if (direction == ScrollDirection.LeftToRight)
 			{
-				float x;
-				float y;
-				Vector2 temp;
-				
-				x = mat.mainTextureOffset.x - move;
-				y = mat.mainTextureOffset.y;
-				
-				temp = mat.mainTextureOffset; 
-				temp.x = x; 
-				mat.mainTextureOffset = temp;
+				offset.x -= move;
 			}
 			else if (direction == ScrollDirection.DownToUp) 
 			{
-				float x;
-				float y;
-				Vector2 temp;
-				
-				x = mat.mainTextureOffset.x;
-				y = mat.mainTextureOffset.y - move;
-				
-				temp = mat.mainTextureOffset; 
-				temp.y = y; 
-				mat.mainTextureOffset = temp;
+				offset.y -= move;
 			}
 			else if (direction == ScrollDirection.LeftToRightAndDownToUp) 
 			{
 				// Both axes move by the same amount each frame.
-				float x;
-				float y;
-				Vector2 temp;
-			
-				x = mat.mainTextureOffset.x - move;
-				temp = mat.mainTextureOffset; 
-				temp.x = x;
-				mat.mainTextureOffset = temp;
-			
-				y = mat.mainTextureOffset.y - move;
-				temp = mat.mainTextureOffset; 
-				temp.y = y; mat.mainTextureOffset = temp;
+				offset.x -= move;
+				offset.y -= move;
 			}
+			mat.mainTextureOffset = offset;
 		}
 	}
 	
