@@ -37,8 +37,6 @@ public class Timer : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		int tiempoms;
-		tiempoms = default(int);
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.Quit();
@@ -46,27 +44,25 @@ public class Timer : MonoBehaviour
 		
 		// Counts only while play is running, freezes at the end and shows zero before the first
 		// tap.
-		if (!(!Enemy.start && !Enemy.end))
+		if (Enemy.start || Enemy.end)
 		{
 			if (!Enemy.end)
 			{
 				tiempo += Time.deltaTime;
 			}
-			// Milliseconds: 12.3456 s becomes 12346, shown as 12.346.
-			tiempoms = Mathf.RoundToInt(tiempo * 1000);
-			scoreFont.text = "TIME: " + System.String.Format(@"{0:N3}", tiempo) + "    RECORD: " + System.String.Format(@"{0:N3}", (record / 1000));
+			scoreFont.text = "TIME: " + string.Format("{0:N3}", tiempo) + "    RECORD: " + string.Format("{0:N3}", record / 1000);
 		}
 		else
 		{
 			tiempo = 0;
-			tiempoms = Mathf.RoundToInt(tiempo * 1000);
-			scoreFont.text = "TIME: " + System.String.Format(@"{0:N3}", tiempo) + "    RECORD: " + System.String.Format(@"{0:N3}", (record / 1000));
+			scoreFont.text = "TIME: " + string.Format("{0:N3}", tiempo) + "    RECORD: " + string.Format("{0:N3}", record / 1000);
 		}
 		
 		// Runs every frame after the end. The record is replaced only by a strictly longer time.
 		if (Enemy.start && Enemy.end)
 		{
-			tiempoms = Mathf.RoundToInt(tiempo * 1000);
+			// Milliseconds: 12.3456 s becomes 12346, shown as 12.346.
+			int tiempoms = Mathf.RoundToInt(tiempo * 1000);
 			PlayerPrefs.SetInt("tiempoms", tiempoms);
 			if (PlayerPrefs.GetInt("recordms") < tiempoms)
 			{
