@@ -46,35 +46,19 @@ public class MouseMovement : MonoBehaviour
 		{
 			if (Input.GetMouseButton(0))
 			{
-				
-				if (moveTouchPad.position.x > 0)
-				{
-					move += Vector3.right * speed * moveTouchPad.position.x;
-				}
-				else
-				{
-					move += Vector3.right * speed * moveTouchPad.position.x;
-				}
-				
-				if (moveTouchPad.position.y > 0)
-				{
-					move += Vector3.up * speed * moveTouchPad.position.y;
-				}
-				else
-				{
-					move += Vector3.up * speed * moveTouchPad.position.y;
-				}
+				move += Vector3.right * speed * moveTouchPad.position.x;
+				move += Vector3.up * speed * moveTouchPad.position.y;
 				
 				// Example: speed 5, stick x 0.5 and deltaTime 0.02 give a step of 0.05 units.
 				move *= Time.deltaTime;
 				transform.Translate(move, Space.World);
 				// Clamps only once the player reaches or passes a marker.
-				if ((transform.position.y >= ArribaPos.position.y) || !(transform.position.y > AbajoPos.position.y))
+				if (transform.position.y >= ArribaPos.position.y || transform.position.y <= AbajoPos.position.y)
 				{
 					float y = Mathf.Clamp(transform.position.y, AbajoPos.position.y, ArribaPos.position.y);
 					transform.position = new Vector3(transform.position.x, y, transform.position.z);
 				}
-				if ((transform.position.x <= IzqXPos.position.x) || !(transform.position.x < DchXPos.position.x))
+				if (transform.position.x <= IzqXPos.position.x || transform.position.x >= DchXPos.position.x)
 				{
 					float x = Mathf.Clamp(transform.position.x, IzqXPos.position.x, DchXPos.position.x);
 					transform.position = new Vector3(x, transform.position.y, transform.position.z);
