@@ -41,7 +41,7 @@ public class Enemy : MonoBehaviour
 	public virtual void Update()
 	{
 		// The first tap starts play and removes the hint text.
-		if ((!start && Input.GetMouseButtonDown(0)))
+		if (!start && Input.GetMouseButtonDown(0))
 		{
 			if (EnemigoInicial == true)
 			{
@@ -50,12 +50,12 @@ public class Enemy : MonoBehaviour
 			
 			start = !start;
 		}
-		if ((!end && start))
+		if (!end && start)
 		{
 			// Moves speed units per frame, not per second. Z is then restored so the enemy stays
 			// on the play plane.
-			transform.position = transform.position + (direction * speed);
-			transform.position = (new Vector3(transform.position.x, transform.position.y, Z));
+			transform.position = transform.position + direction * speed;
+			transform.position = new Vector3(transform.position.x, transform.position.y, Z);
 		}
 	}
 	

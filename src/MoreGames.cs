@@ -71,10 +71,7 @@ public class MoreGames : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		if (Time.time <= timer)
-		{
-		}
-		else
+		if (Time.time > timer)
 		{
 			Start();
 		}
