@@ -59,8 +59,6 @@ public class huevos : MonoBehaviour
 		yRand = Random.Range(yMIN, yMAX);
 		Vector3 pos = transform.position;
 		pos.x = xRand;
-		transform.position = pos;
-		pos = transform.position;
 		pos.y = yRand;
 		transform.position = pos;
 		// The integer overload excludes the maximum, so with MIN 2 and MAX 5 the wait is 2, 3 or 4
@@ -104,8 +102,6 @@ public class huevos : MonoBehaviour
 		{
 			escala = clone.transform.localScale;
 			escala.x = 30;
-			clone.transform.localScale = escala;
-			escala = clone.transform.localScale;
 			escala.y = 30;
 			clone.transform.localScale = escala;
 		}
@@ -113,8 +109,6 @@ public class huevos : MonoBehaviour
 		{
 			escala = clone.transform.localScale;
 			escala.x = 27;
-			clone.transform.localScale = escala;
-			escala = clone.transform.localScale;
 			escala.y = 27;
 			clone.transform.localScale = escala;
 		}
@@ -122,8 +116,6 @@ public class huevos : MonoBehaviour
 		{
 			escala = clone.transform.localScale;
 			escala.x = 33;
-			clone.transform.localScale = escala;
-			escala = clone.transform.localScale;
 			escala.y = 33;
 			clone.transform.localScale = escala;
 		}
