@@ -8,7 +8,7 @@ public class @record : MonoBehaviour
 	private float secondsAux;
 	private float tiempo;
 	private float tiempoAux;
-	private float an;
+	private float recordms;
 
 	/// <summary>
 	/// Runs in Awake so the key exists before any Start reads it.
@@ -25,7 +25,7 @@ public class @record : MonoBehaviour
 	{
 		scoreFont = (GUIText)GetComponent(typeof(GUIText));
 		// A stored 0 shows as 0.000 seconds, meaning no record yet.
-		an = PlayerPrefs.GetInt("recordms");
-		scoreFont.text = "RECORD: " + string.Format("{0:N3}", an / 1000f) + " seconds";
+		recordms = PlayerPrefs.GetInt("recordms");
+		scoreFont.text = "RECORD: " + string.Format("{0:N3}", recordms / 1000f) + " seconds";
 	}
 }
