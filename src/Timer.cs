@@ -50,13 +50,12 @@ public class Timer : MonoBehaviour
 			{
 				tiempo += Time.deltaTime;
 			}
-			scoreFont.text = "TIME: " + string.Format("{0:N3}", tiempo) + "    RECORD: " + string.Format("{0:N3}", record / 1000);
 		}
 		else
 		{
 			tiempo = 0;
-			scoreFont.text = "TIME: " + string.Format("{0:N3}", tiempo) + "    RECORD: " + string.Format("{0:N3}", record / 1000);
 		}
+		scoreFont.text = "TIME: " + string.Format("{0:N3}", tiempo) + "    RECORD: " + string.Format("{0:N3}", record / 1000);
 		
 		// Runs every frame after the end. The record is replaced only by a strictly longer time.
 		if (Enemy.start && Enemy.end)
